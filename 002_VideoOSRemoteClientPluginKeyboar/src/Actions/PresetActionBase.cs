@@ -1,6 +1,5 @@
 namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.Actions
 {
-    using Application.Configuration.Property;
     using Application.Controllers;
     using VideoOS.RemoteClient.Application.Actions;
 

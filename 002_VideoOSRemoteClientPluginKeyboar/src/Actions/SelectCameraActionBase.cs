@@ -1,6 +1,5 @@
 namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.Actions
 {
-    using Application.Configuration.Property;
     using Application.Controllers;
     using Application.Data.ContentTypes;
     using VideoOS.RemoteClient.Application.Actions;

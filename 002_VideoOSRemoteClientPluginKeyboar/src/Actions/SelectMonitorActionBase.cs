@@ -1,6 +1,5 @@
 namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.Actions
 {
-    using VideoOS.RemoteClient.Application.Configuration.Property;
     using Application.Controllers;
     using Application.Data.Configuration;
     using System;

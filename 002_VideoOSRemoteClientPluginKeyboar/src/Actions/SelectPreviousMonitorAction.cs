@@ -3,7 +3,6 @@
 using System;
 using System.Reflection;
 
-using VideoOS.RemoteClient.Plugin.KeyboardPluginBase.Configuration;
 
 #endregion
 

@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Timers;
-using VideoOS.RemoteClient.Plugin.KeyboardPluginBase.Configuration;
 using Timer = System.Timers.Timer;
 
 #endregion

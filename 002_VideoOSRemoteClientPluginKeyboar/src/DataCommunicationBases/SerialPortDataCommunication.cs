@@ -3,7 +3,6 @@
 using System;
 using System.IO.Ports;
 using System.Text;
-using VideoOS.RemoteClient.Plugin.KeyboardPluginBase.Configuration;
 using VideoOS.RemoteClient.Plugin.KeyboardPluginBase.DataCommunicationSettings;
 
 #endregion

@@ -4,7 +4,6 @@ using System;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using VideoOS.RemoteClient.Plugin.KeyboardPluginBase.Configuration;
 using VideoOS.RemoteClient.Plugin.KeyboardPluginBase.DataCommunicationSettings;
 
 #endregion

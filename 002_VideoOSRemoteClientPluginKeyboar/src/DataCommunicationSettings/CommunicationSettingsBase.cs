@@ -1,7 +1,6 @@
 #region Using directives
 
 using System.Xml;
-using VideoOS.RemoteClient.Plugin.KeyboardPluginBase.Configuration;
 
 #endregion
 
