@@ -87,7 +87,7 @@ namespace KeyboardPlugin.Tests
             }
         }
 
-        private static void SetAppSettings(string pluginPath, params string[] keysAndValues)
+        internal static void SetAppSettings(string pluginPath, params string[] keysAndValues)
         {
             Configuration config = ConfigurationManager.OpenExeConfiguration(pluginPath);
             config.AppSettings.Settings.Clear();
