@@ -68,8 +68,8 @@ namespace KeyboardPlugin.Tests
 
             KeyboardSetupForm form = TestClient.WhenOpen<KeyboardSetupForm>(client.Plugin.ApplicationSubContextMenu.PerformClick, f =>
             {
-                ((CheckBox)f.Controls.Find("_flipTiltCheckBox", true)[0]).Checked = true;
-                ((Button)f.Controls.Find("_okButton", true)[0]).PerformClick();
+                TestClient.Find<CheckBox>(f, "_flipTiltCheckBox").Checked = true;
+                TestClient.Find<Button>(f, "_okButton").PerformClick();
             });
 
             Assert.NotNull(form);
@@ -88,8 +88,8 @@ namespace KeyboardPlugin.Tests
 
             KeyboardSetupForm form = TestClient.WhenOpen<KeyboardSetupForm>(() => action.MethodInfo.Invoke(action, null), f =>
             {
-                ((CheckBox)f.Controls.Find("_flipTiltCheckBox", true)[0]).Checked = true;
-                ((Button)f.Controls.Find("_cancelButton", true)[0]).PerformClick();
+                TestClient.Find<CheckBox>(f, "_flipTiltCheckBox").Checked = true;
+                TestClient.Find<Button>(f, "_cancelButton").PerformClick();
             });
 
             Assert.NotNull(form);

@@ -1,5 +1,4 @@
 using System.IO.Ports;
-using System.Linq;
 using System.Windows.Forms;
 using VideoOS.RemoteClient.Plugin.ADCC300;
 using VideoOS.RemoteClient.Plugin.KeyboardPluginBase;
@@ -18,11 +17,6 @@ namespace KeyboardPlugin.Tests
             new TestClient();
         }
 
-        private static T Find<T>(Control control, string name) where T : Control
-        {
-            return (T)control.Controls.Find(name, true).Single();
-        }
-
         [Fact]
         public void SerialControlShowsValidatesAndRetrieves()
         {
@@ -33,15 +27,15 @@ namespace KeyboardPlugin.Tests
             CommunicationSettingsUIBase control = config.CreateCommunicationSettingsUI();
 
             control.ShowProperties();
-            Assert.Equal("4800", Find<ComboBox>(control, "_baudComboBox").SelectedItem);
-            Assert.Equal("Two", Find<ComboBox>(control, "_stopBitComboBox").SelectedItem);
-            Assert.Equal("None", Find<ComboBox>(control, "_parityComboBox").SelectedItem);
+            Assert.Equal("4800", TestClient.Find<ComboBox>(control, "_baudComboBox").SelectedItem);
+            Assert.Equal("Two", TestClient.Find<ComboBox>(control, "_stopBitComboBox").SelectedItem);
+            Assert.Equal("None", TestClient.Find<ComboBox>(control, "_parityComboBox").SelectedItem);
 
-            ComboBox ports = Find<ComboBox>(control, "_portComboBox");
+            ComboBox ports = TestClient.Find<ComboBox>(control, "_portComboBox");
             ports.Items.Add("/dev/ttyTEST");
             ports.SelectedItem = "/dev/ttyTEST";
-            Find<ComboBox>(control, "_parityComboBox").SelectedItem = "Odd";
-            Find<ComboBox>(control, "_databitsComboBox").SelectedItem = "7";
+            TestClient.Find<ComboBox>(control, "_parityComboBox").SelectedItem = "Odd";
+            TestClient.Find<ComboBox>(control, "_databitsComboBox").SelectedItem = "7";
             Assert.True(control.ValidateData());
             control.RetrieveProperties();
             Assert.Equal(new object[] { "/dev/ttyTEST", 4800, Parity.Odd, 7, StopBits.Two, Handshake.None },
@@ -61,7 +55,7 @@ namespace KeyboardPlugin.Tests
             CommunicationSettingsUIBase control = config.CreateCommunicationSettingsUI();
 
             control.ShowProperties();
-            NumericUpDown port = Find<NumericUpDown>(control, "_portNumericUpDown");
+            NumericUpDown port = TestClient.Find<NumericUpDown>(control, "_portNumericUpDown");
             Assert.Equal(8081m, port.Value);
 
             port.Value = 9000;

@@ -28,20 +28,15 @@ namespace KeyboardPlugin.Tests
             return form.DialogResult;
         }
 
-        private static T Find<T>(Form form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true).Single();
-        }
-
         private static void Map(Form form, string keyName, string actionName)
         {
-            DataGridView grid = Find<DataGridView>(form, "_keyMapGrid");
+            DataGridView grid = TestClient.Find<DataGridView>(form, "_keyMapGrid");
             grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == keyName).Cells[1].Value = actionName;
         }
 
         private static void Click(Form form, string name)
         {
-            Find<Button>(form, name).PerformClick();
+            TestClient.Find<Button>(form, name).PerformClick();
         }
 
         [Fact]
@@ -49,11 +44,11 @@ namespace KeyboardPlugin.Tests
         {
             DialogResult result = Edit(f =>
             {
-                Find<ComboBox>(f, "_baudComboBox").SelectedItem = "19200";
+                TestClient.Find<ComboBox>(f, "_baudComboBox").SelectedItem = "19200";
                 Map(f, "OPEN", "Ptz.PtzFocusUp");
-                Find<CheckBox>(f, "_flipTiltCheckBox").Checked = true;
-                Find<NumericUpDown>(f, "_panTiltSensitivityUpDown").Value = 4;
-                Find<NumericUpDown>(f, "_zoomSensitivityUpDown").Value = 7;
+                TestClient.Find<CheckBox>(f, "_flipTiltCheckBox").Checked = true;
+                TestClient.Find<NumericUpDown>(f, "_panTiltSensitivityUpDown").Value = 4;
+                TestClient.Find<NumericUpDown>(f, "_zoomSensitivityUpDown").Value = 7;
                 Click(f, "_okButton");
             });
 
@@ -69,7 +64,7 @@ namespace KeyboardPlugin.Tests
             DialogResult result = Edit(f =>
             {
                 Map(f, "OPEN", "Ptz.PtzFocusUp");
-                Find<CheckBox>(f, "_flipTiltCheckBox").Checked = true;
+                TestClient.Find<CheckBox>(f, "_flipTiltCheckBox").Checked = true;
                 Click(f, "_cancelButton");
             });
 
@@ -84,7 +79,7 @@ namespace KeyboardPlugin.Tests
             bool openAfterOk = false;
             Edit(f =>
             {
-                Find<ComboBox>(f, "_portComboBox").SelectedIndex = -1;
+                TestClient.Find<ComboBox>(f, "_portComboBox").SelectedIndex = -1;
                 Map(f, "OPEN", "Ptz.PtzFocusUp");
                 Form message = TestClient.WhenOpen<Form>(() => Click(f, "_okButton"), m => m.Close());
                 openAfterOk = message != null && message != f && f.Visible && f.DialogResult == DialogResult.None;
@@ -104,7 +99,7 @@ namespace KeyboardPlugin.Tests
             Edit(f =>
             {
                 Click(f, "_resetButton");
-                DataGridView grid = Find<DataGridView>(f, "_keyMapGrid");
+                DataGridView grid = TestClient.Find<DataGridView>(f, "_keyMapGrid");
                 shown = (string)grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "OPEN").Cells[1].Value;
                 Click(f, "_okButton");
             });

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Control = System.Windows.Forms.Control;
 using Form = System.Windows.Forms.Form;
 using Application = System.Windows.Forms.Application;
 using Timer = System.Windows.Forms.Timer;
@@ -47,6 +48,14 @@ namespace KeyboardPlugin.Tests
         {
             Controllers.ApplicationController.Login(new SystemInformation(new ServerConfiguration(Cameras)),
                 new ClientConfiguration(Settings, new ViewGroupManager(Views)));
+        }
+
+        /// <summary>
+        /// The control of that name inside the control or form.
+        /// </summary>
+        public static T Find<T>(Control control, string name) where T : Control
+        {
+            return (T)control.Controls.Find(name, true).Single();
         }
 
         /// <summary>
