@@ -116,6 +116,18 @@ namespace KeyboardPlugin.Tests
             Press(handler, "H");
             Assert.False(PtzShuttleHoldAction.IsOnHold);
             Assert.Equal(new object[] { BrowseController.PlaybackModeType.Stop, 1.0 }, new object[] { browse.PlaybackMode, browse.PlaybackSpeed });
+
+            // The CC300's maximum of 1 is the top of its curve: MaxNorPlaySpeed 20.
+            using (KeyboardLink keyboard = new KeyboardLink())
+            {
+                keyboard.Map("PLAY", typeof(VcrForwardAction));
+                keyboard.Client.Controllers.ApplicationController.ApplicationMode = ApplicationController.ApplicationModeType.BrowseView;
+                browse = keyboard.Client.Controllers.BrowseController;
+                keyboard.Send("1,5,Va");
+                Assert.Equal(new object[] { BrowseController.PlaybackModeType.Forward, 20.0 }, new object[] { browse.PlaybackMode, browse.PlaybackSpeed });
+                keyboard.Send("0,5,Va");
+                Assert.Equal(new object[] { BrowseController.PlaybackModeType.Stop, 1.0 }, new object[] { browse.PlaybackMode, browse.PlaybackSpeed });
+            }
         }
     }
 }

@@ -59,9 +59,9 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.Actions
             // The speed is clamped to the range 0 to MaxPlaySpeed.
             int speed = Math.Min(Math.Abs(rawSpeed), config.MaxPlaySpeed);
 
-            // MaxPlaySpeed / 2 is integer division and is done before the value is widened to
-            // double. An odd maximum such as 9 therefore gives a half of 4.
-            double half = config.MaxPlaySpeed / 2;
+            // Half of MaxPlaySpeed is taken in floating point, so a maximum of 1 gives 0.5 and an
+            // odd maximum such as 9 gives 4.5.
+            double half = config.MaxPlaySpeed / 2.0;
             // The curve has two linear segments. From 0 up to half the maximum it maps to 0 to 1,
             // so with a maximum of 10, a speed of 5 gives 1.0.
             if (speed <= half)
