@@ -81,9 +81,7 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase
         {
             get
             {
-                // Returns true when the key name is NOT "PRODUCTCODE", which is the opposite of
-                // what the name suggests; callers must allow for this.
-                return !((KeyInfo.KeyName.ToUpper() == "PRODUCTCODE"));
+                return ((KeyInfo.KeyName.ToUpper() == "PRODUCTCODE"));
             }
         }           
 

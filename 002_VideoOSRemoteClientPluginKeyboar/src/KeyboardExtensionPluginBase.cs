@@ -132,8 +132,8 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase
         /// </summary>
         public KeyboardConfigurationBase Config
         {
-            // Loads lazily on first use; if loading throws, _config can stay null and this returns
-            // null.
+            // Loads lazily on first use; if the saved settings cannot be loaded, the defaults are
+            // used.
             get
             {
                 if (_config == null)
@@ -279,6 +279,10 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase
             catch (Exception ex)
             {
                 Logger.LogException("KeyboardExtensionPluginBase.ReloadConfiguration: Failed to reload configuration! ", ex);
+                if (_config == null)
+                {
+                    _config = CreateKeyboardConfigurationInstance(null);
+                }
             }
         }
 

@@ -49,6 +49,15 @@ namespace KeyboardPlugin.Tests
             Assert.DoesNotContain("NOSUCHKEY", read.KeyNames);
             Assert.Equal("Application.ShowLive", read.GetActionNameByKeyName("12"));
 
+            serial.PortName = "/dev/ttyS5";
+            serial.Serialize(doc, doc.DocumentElement);
+            Assert.Equal("/dev/ttyS5", new SerialCommunicationSettings(doc.DocumentElement).PortName);
+            TcpCommunicationSettings tcp = new TcpCommunicationSettings(8080);
+            tcp.Serialize(doc, doc.DocumentElement);
+            tcp.PortNumber = 8081;
+            tcp.Serialize(doc, doc.DocumentElement);
+            Assert.Equal(8081, new TcpCommunicationSettings(doc.DocumentElement).PortNumber);
+
             KeyboardConfiguration defaults = new KeyboardConfiguration(null);
             Assert.Equal(string.Empty, defaults.GetActionNameByKeyName("12"));
             Assert.Equal(new object[] { false, 10, 10 }, new object[] { defaults.FlipTilt, defaults.PanTiltSensitivity, defaults.ZoomSensitivity });

@@ -43,6 +43,7 @@ namespace KeyboardPlugin.Tests
             Assert.True(joystick.IsJoystickCommand);
             Assert.Equal("JoystickInformation(Left: 3; Right: 0; Up: 0; Down: 0; ZoomIn: 2; ZoomOut: 0;)", joystick.JoystickInfo.ToString());
             Assert.True(KeyInfoDecetor.GetKeyCommand("0L").JoystickInfo.IsPTZStop);
+            Assert.False(KeyInfoDecetor.GetKeyCommand("12#").IsProductCode);
             Assert.DoesNotContain("PTZ", KeyInfoDecetor.VisibleKeyNames);
 
             Assert.Null(Key(""));

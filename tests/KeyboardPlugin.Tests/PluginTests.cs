@@ -1,7 +1,9 @@
+using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using VideoOS.RemoteClient.Application.Actions;
+using VideoOS.RemoteClient.Application.Controllers;
 using VideoOS.RemoteClient.Plugin.ADCC300;
 using VideoOS.RemoteClient.Plugin.KeyboardPluginBase;
 using VideoOS.RemoteClient.Plugin.KeyboardPluginBase.Actions;
@@ -77,6 +79,21 @@ namespace KeyboardPlugin.Tests
             Assert.Equal("1", setting.SelectSingleNode("//Joystick/FlipTilt").InnerText);
             Assert.NotSame(before, client.Plugin.Config);
             Assert.True(client.Plugin.Config.FlipTilt);
+        }
+
+        [Fact]
+        public void SetupOpensWithTheDefaultsWhenTheSavedSettingCannotBeRead()
+        {
+            TestClient client = new TestClient();
+            FieldInfo store = typeof(LocalSettingManager).GetField("_settings", BindingFlags.Instance | BindingFlags.NonPublic);
+            ((Dictionary<string, string>)store.GetValue(client.Settings))[TestClient.SettingName] = "<ADCC300Keyboard_Configuration><Joystick>";
+            client.Login();
+
+            KeyboardSetupForm form = TestClient.WhenOpen<KeyboardSetupForm>(client.Plugin.ApplicationSubContextMenu.PerformClick,
+                f => TestClient.Find<Button>(f, "_cancelButton").PerformClick());
+
+            Assert.NotNull(form);
+            Assert.Equal("COM1", Serial(client.Plugin.Config).PortName);
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using VideoOS.RemoteClient.Plugin.KeyboardPluginBase;
 using Xunit;
 
@@ -17,13 +18,19 @@ namespace KeyboardPlugin.Tests
             return Encoding.ASCII.GetString(buffer, 0, stream.Read(buffer, 0, buffer.Length));
         }
 
-        [Fact]
-        public void KeyboardTextArrivesAsKeyCommandAndDisplayTextIsSentBack()
+        private static int FreePort()
         {
             TcpListener free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
             int port = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
+            return port;
+        }
+
+        [Fact]
+        public void KeyboardTextArrivesAsKeyCommandAndDisplayTextIsSentBack()
+        {
+            int port = FreePort();
             TestTcpLink link = new TestTcpLink(new TestKeyboardConfiguration(port));
             KeyCommandBase received = null;
             link.DataReceived += (s, e) => received = e.Data;
@@ -53,6 +60,38 @@ namespace KeyboardPlugin.Tests
             }
 
             Assert.False(new TestTcpLink(new TestKeyboardConfiguration(79)).Start());
+        }
+
+        [Fact]
+        public void OneKeyboardIsServedAtATimeAndTheNextIsAcceptedWhenItCloses()
+        {
+            int port = FreePort();
+            TestTcpLink link = new TestTcpLink(new TestKeyboardConfiguration(port));
+            Assert.True(link.Start());
+            try
+            {
+                // The reconnect timer (1 s here) calls Connect again while no keyboard is connected.
+                Thread.Sleep(2500);
+                using (TcpClient next = new TcpClient())
+                {
+                    using (TcpClient first = new TcpClient())
+                    {
+                        first.Connect(IPAddress.Loopback, port);
+                        NetworkStream stream = first.GetStream();
+                        stream.ReadTimeout = 5000;
+                        Assert.Equal("Connected", Read(stream));
+                        next.Connect(IPAddress.Loopback, port);
+                        Assert.False(next.Client.Poll(1500000, SelectMode.SelectRead));
+                    }
+                    NetworkStream nextStream = next.GetStream();
+                    nextStream.ReadTimeout = 5000;
+                    Assert.Equal("Connected", Read(nextStream));
+                }
+            }
+            finally
+            {
+                link.Stop();
+            }
         }
     }
 }

@@ -50,7 +50,7 @@ namespace KeyboardPlugin.Tests
 
     /// <summary>
     /// Another keyboard's TCP link: each text received is one key name, and display text is sent
-    /// as it is.
+    /// as it is. It checks the connection every second.
     /// </summary>
     internal class TestTcpLink : TcpDataCommunication
     {
@@ -72,6 +72,11 @@ namespace KeyboardPlugin.Tests
         protected override string FormatDisplayMessage(string msg, KeyCommandBase keyCommandBase)
         {
             return msg;
+        }
+
+        protected override int ReconnectTimeIntervalInSeconds
+        {
+            get { return 1; }
         }
     }
 }

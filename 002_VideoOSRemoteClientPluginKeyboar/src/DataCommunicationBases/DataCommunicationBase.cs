@@ -24,8 +24,8 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.DataCommunicationBases
         #region Private fields
 
         /// <summary>
-        /// A plain Queue with no lock. OnDataReceived, Reconnect and Start all touch it, and they
-        /// can run on timer or I/O callback threads.
+        /// OnDataReceived, Reconnect and Start all touch it from timer or I/O callback threads, so
+        /// each use locks the queue.
         /// </summary>
         private Queue<KeyCommandBase> _messageQueue = new Queue<KeyCommandBase>();
         /// <summary>
@@ -111,7 +111,7 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.DataCommunicationBases
                 // The flag is cleared only after Init succeeds. A failed Init leaves a stopped
                 // instance marked as stopped.
                 _stopFlag = false;
-                _messageQueue.Clear();
+                lock (_messageQueue) _messageQueue.Clear();
                 // The reconnect timer is enabled before the first Connect, so a failed first
                 // attempt is retried every ReconnectTimeIntervalInSeconds.
                 ReconnectTimer.Enabled = true;
@@ -132,6 +132,7 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.DataCommunicationBases
         /// </summary>
         public virtual bool Stop()
         {
+            var flag = false;
             try
             {
                 Logger.LogDebug("DataCommunicationBase.Stop() is called ");
@@ -155,7 +156,7 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.DataCommunicationBases
                     _reconnectTimer.Close();
                     _reconnectTimer = null;
                 }
-                var flag = CloseConnection();
+                flag = CloseConnection();
                 // Dispose runs after CloseConnection because the TCP subclass stops its listener
                 // here, while CloseConnection only drops the client.
                 Dispose();
@@ -165,8 +166,7 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.DataCommunicationBases
             {
                 Logger.LogException("DataCommunicationBase.Stop: Failed to stop ", ex);
             }
-            // Always returns false, whether or not the close succeeded. The result is only logged.
-            return false;
+            return flag;
         }
 
         /// <summary>
@@ -279,7 +279,7 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.DataCommunicationBases
                 CloseConnection();
                 // Commands received on the old connection are discarded and never processed after
                 // a reconnect.
-                _messageQueue.Clear();
+                lock (_messageQueue) _messageQueue.Clear();
                 return Connect();
             }
             return false;
@@ -347,17 +347,17 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.DataCommunicationBases
 
         private void PushDataMessageToQueue(KeyCommandBase mi)
         {
-            _messageQueue.Enqueue(mi);
+            lock (_messageQueue) _messageQueue.Enqueue(mi);
         }
 
         private KeyCommandBase PopDataMessageFromQueue()
         {
-            return _messageQueue.Dequeue();
+            lock (_messageQueue) return _messageQueue.Dequeue();
         }
 
         private bool HasDataMessageInQueue()
         {
-            return _messageQueue.Count > 0;
+            lock (_messageQueue) return _messageQueue.Count > 0;
         }
 
         /// <summary>

@@ -21,6 +21,7 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.DataCommunicationBases
         private TcpClient _tcpClient;
         private NetworkStream _stream;
         private byte[] _buffer;
+        private IAsyncResult _acceptResult;
         #endregion
 
         #region Abstract methods
@@ -42,8 +43,7 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.DataCommunicationBases
         }
 
         /// <summary>
-        /// Defaults to ASCII. Note that SendData and OnMessageReceived below also use ASCII
-        /// directly.
+        /// Defaults to ASCII; SendData and OnMessageReceived use the given encoding.
         /// </summary>
         public TcpDataCommunication(KeyboardConfigurationBase config)
             : this(config, Encoding.ASCII)
@@ -83,6 +83,7 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.DataCommunicationBases
                 {
                     _tcpListener.Stop();
                     _tcpListener = null;
+                    _acceptResult = null;
                 }
             }
             catch (Exception ex)
@@ -114,8 +115,10 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.DataCommunicationBases
                         CloseConnection();
                     }
                     // The accept completes asynchronously in AcceptCallback. Returning true means
-                    // only that listening has begun, not that a client is connected.
-                    tcpListener.BeginAcceptTcpClient(AcceptCallback, null);
+                    // only that listening has begun, not that a client is connected. An accept
+                    // still pending is kept, so at most one is outstanding.
+                    if (_acceptResult == null || _acceptResult.IsCompleted)
+                        _acceptResult = tcpListener.BeginAcceptTcpClient(AcceptCallback, null);
                     return true;
                 }
             }
@@ -174,10 +177,8 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.DataCommunicationBases
             {
                 if (_stream != null)
                 {
-                    var bytes = Encoding.ASCII.GetBytes(msg);
-                    // Uses msg.Length as the byte count, which equals the ASCII byte length
-                    // because ASCII encodes one byte per character.
-                    _stream.Write(bytes, 0, msg.Length);
+                    var bytes = _encoding.GetBytes(msg);
+                    _stream.Write(bytes, 0, bytes.Length);
                     return true;
                 }
             }
@@ -289,11 +290,15 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.DataCommunicationBases
             {
                 int bytesRead = _stream.EndRead(ar);
                 // A zero-byte read means the peer closed the connection. Reading stops and the
-                // reconnect timer notices that the client is disconnected.
+                // client is dropped, so the reconnect timer re-arms the accept.
                 if (bytesRead > 0)
                 {
                     OnMessageReceived(bytesRead);
                     BeginRead();
+                }
+                else
+                {
+                    CloseConnection();
                 }
             }
             catch (Exception ex)
@@ -309,7 +314,7 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.DataCommunicationBases
         {
             try
             {
-                string data = Encoding.ASCII.GetString(_buffer, 0, readBytesCount);
+                string data = _encoding.GetString(_buffer, 0, readBytesCount);
                 if (!String.IsNullOrEmpty(data))
                 {
                     HandleData(data);

@@ -101,14 +101,15 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.DataCommunicationSettin
 
         public override void Serialize(XmlDocument xmlDocument, XmlElement rootElement)
         {
-            // An existing CommunicationSettings element is reused. Calling this again appends
-            // duplicate child elements, and Deserialize reads only the first of each.
+            // An existing CommunicationSettings element is reused, and its old values are removed
+            // first.
             var n = rootElement.SelectSingleNode("CommunicationSettings");
             if (n == null)
             {
                 n = xmlDocument.CreateElement("CommunicationSettings");
                 rootElement.AppendChild(n);
             }
+            n.RemoveAll();
             XmlElement ep = xmlDocument.CreateElement("PortName");
             ep.InnerText = PortName;
             n.AppendChild(ep);

@@ -49,8 +49,7 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.DataCommunicationSettin
         }
 
         /// <summary>
-        /// Appends a new PortNumber element each call, so serializing twice into the same root
-        /// leaves two PortNumber nodes; Deserialize reads only the first.
+        /// Reuses an existing CommunicationSettings element and removes its old values first.
         /// </summary>
         public override void Serialize(XmlDocument xmlDocument, XmlElement rootElement)
         {
@@ -60,6 +59,7 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.DataCommunicationSettin
                 commPropNode = xmlDocument.CreateElement("CommunicationSettings");
                 rootElement.AppendChild(commPropNode);
             }
+            commPropNode.RemoveAll();
             XmlElement portnode = xmlDocument.CreateElement("PortNumber");
             portnode.InnerText = PortNumber.ToString();
             commPropNode.AppendChild(portnode);
