@@ -34,7 +34,8 @@ namespace KeyboardPlugin.Tests
             Assert.Equal("F1_2 0 True", Key("K"));
             Assert.Equal("LAST 0 True", Key("11"));
             Assert.Equal("NEXT 0 True", Key("2"));
-            Assert.Equal("SITE 4 True", Key("4;"));
+            Assert.Equal("UNIT_SELECT 4 True", Key("4;"));
+            Assert.Equal("SITE 0 True", Key(";"));
             Assert.Equal("PLAY 1 True", Key("1,5,V"));
             Assert.Equal("FASTFORWARD 3 True", Key("x3,7,V"));
             Assert.Equal("CAMERA_ARM 0 True", Key("("));
@@ -42,6 +43,7 @@ namespace KeyboardPlugin.Tests
             KeyCommandBase joystick = KeyInfoDecetor.GetKeyCommand("3L2T");
             Assert.True(joystick.IsJoystickCommand);
             Assert.Equal("JoystickInformation(Left: 3; Right: 0; Up: 0; Down: 0; ZoomIn: 2; ZoomOut: 0;)", joystick.JoystickInfo.ToString());
+            Assert.Equal("JoystickInformation(Left: 3; Right: 0; Up: 3; Down: 0; ZoomIn: 0; ZoomOut: 0;)", KeyInfoDecetor.GetKeyCommand("3LU").JoystickInfo.ToString());
             Assert.True(KeyInfoDecetor.GetKeyCommand("0L").JoystickInfo.IsPTZStop);
             Assert.False(KeyInfoDecetor.GetKeyCommand("12#").IsProductCode);
             Assert.DoesNotContain("PTZ", KeyInfoDecetor.VisibleKeyNames);

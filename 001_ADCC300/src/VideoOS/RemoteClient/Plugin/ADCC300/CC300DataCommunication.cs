@@ -29,7 +29,11 @@ namespace VideoOS.RemoteClient.Plugin.ADCC300
             AppendData(data);
             try
             {
-                ProcessData();
+                // Reading and cutting the buffer happen under the same lock as appending.
+                lock (_locker)
+                {
+                    ProcessData();
+                }
             }
             catch (Exception ex)
             {

@@ -185,9 +185,10 @@ namespace VideoOS.RemoteClient.Plugin.ADCC300
         }
 
         /// <summary>
-        /// This peels off one speed-and-direction pair per call and then recurses on the remaining
-        /// text. With repeated captures, Groups returns the last capture, so "3L2T" adds T=2,
-        /// removes "2T", and then adds L=3. Only the first value for each letter is kept.
+        /// This peels off the last direction letter, with its speed digit when it directly precedes
+        /// it, per call and then recurses on the remaining text. With repeated captures, Groups
+        /// returns the last capture, so "3L2T" adds T=2, removes "2T", and then adds L=3; "3LU"
+        /// gives U=3 and L=3. Only the first value for each letter is kept.
         /// </summary>
         private static void GetPTZDic(string input, ref Dictionary<string,int> dic)
         {
@@ -207,9 +208,9 @@ namespace VideoOS.RemoteClient.Plugin.ADCC300
                         {
                             dic.Add(direction, number);
                         }
-                        // Replace removes every occurrence of the same pair, so the recursion
-                        // always shrinks the input and ends once nothing matches.
-                        input = input.Replace(num + direction, string.Empty);
+                        // The letter read is the last character, so the recursion always shrinks
+                        // the input and ends once nothing matches.
+                        input = input.Remove(match.Groups["name"].Index).TrimEnd(num.ToCharArray());
                         GetPTZDic(input, ref dic);
                     }
                 }
@@ -244,9 +245,9 @@ namespace VideoOS.RemoteClient.Plugin.ADCC300
             AddNewKeystruct(KeyCodes.PROGRAM, "^([0-9]+)P$");
             AddNewKeystruct(KeyCodes.SALVO, @"^([0-9]+)\$$");
 
+            AddNewKeystruct(KeyCodes.UNIT_SELECT, "^([0-9]+);$");
             AddNewKeystruct(KeyCodes.SITE, "^([0-9]*);$");
             AddNewKeystruct(KeyCodes.FLIP, "^19%$");
-            AddNewKeystruct(KeyCodes.UNIT_SELECT, "^([0-9]+);$");
 
             AddNewKeystruct(KeyCodes.LAST, "^1+$");
             AddNewKeystruct(KeyCodes.NEXT, "^2+$");
