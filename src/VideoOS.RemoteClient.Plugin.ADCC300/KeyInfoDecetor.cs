@@ -295,17 +295,17 @@ namespace VideoOS.RemoteClient.Plugin.ADCC300
             AddNewKeystruct(KeyCodes.PTZ, "^((?<num>[0-8]{1})(?<name>[LRUDTW])+)+$", false);
         }
 
-        private static void AddNewKeystruct(KeyCodes key, string parrern)
+        private static void AddNewKeystruct(KeyCodes key, string pattern)
         {
-            AddNewKeystruct(key, parrern, true);
+            AddNewKeystruct(key, pattern, true);
         }
 
-        private static void AddNewKeystruct(KeyCodes key, string parrern, bool visible)
+        private static void AddNewKeystruct(KeyCodes key, string pattern, bool visible)
         {
             string keyname = key.ToString();
             if (!_keyNamePatternPairs.ContainsKey(keyname))
             {
-                _keyNamePatternPairs.Add(keyname, new Regex(parrern));
+                _keyNamePatternPairs.Add(keyname, new Regex(pattern));
                 if (visible && !_visibleKeyNames.ContainsKey(keyname))
                 {
                     _visibleKeyNames.Add(keyname, keyname);

@@ -154,8 +154,8 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase
                 LoggerEnabled = !string.IsNullOrEmpty(loggerEnabled) && (loggerEnabled == "1" || (loggerEnabled.ToLower() == "true"));
 
                 //CommunicationIndex - 1, 6
-                string communicationIdex = GetValueFromConfig(config, "CommunicationIndex");
-                CommunicationIndex = Util.ConvertStringToInt(communicationIdex);
+                string communicationIndex = GetValueFromConfig(config, "CommunicationIndex");
+                CommunicationIndex = Util.ConvertStringToInt(communicationIndex);
 
                 //PanTiltFactor - 1, 9
                 string panTiltFactor = GetValueFromConfig(config, "PanTiltFactor");
@@ -505,17 +505,17 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase
             XmlElement joystickElement = xmlDocument.CreateElement("Joystick");
             rootElement.AppendChild(joystickElement);
 
-            XmlElement fliptilt = xmlDocument.CreateElement("FlipTilt");
-            fliptilt.InnerText = FlipTilt ? "1" : "0";
-            joystickElement.AppendChild(fliptilt);
+            XmlElement element = xmlDocument.CreateElement("FlipTilt");
+            element.InnerText = FlipTilt ? "1" : "0";
+            joystickElement.AppendChild(element);
 
-            fliptilt = xmlDocument.CreateElement("PanTiltSensitivity");
-            fliptilt.InnerText = PanTiltSensitivity.ToString();
-            joystickElement.AppendChild(fliptilt);
+            element = xmlDocument.CreateElement("PanTiltSensitivity");
+            element.InnerText = PanTiltSensitivity.ToString();
+            joystickElement.AppendChild(element);
 
-            fliptilt = xmlDocument.CreateElement("ZoomSensitivity");
-            fliptilt.InnerText = ZoomSensitivity.ToString();
-            joystickElement.AppendChild(fliptilt);
+            element = xmlDocument.CreateElement("ZoomSensitivity");
+            element.InnerText = ZoomSensitivity.ToString();
+            joystickElement.AppendChild(element);
         }
 
         /// <summary>
