@@ -185,7 +185,7 @@ namespace VideoOS.RemoteClient.Plugin.ADCC300
             SetKeyActionMapping(KeyCodes.CAMERA, typeof(SelectCameraAction));
             SetKeyActionMapping(KeyCodes.LAST, "Browse.Previous");
             SetKeyActionMapping(KeyCodes.NEXT, "Browse.Next");
-            SetKeyActionMapping(KeyCodes.ENTER, (IAction)GenericCommandAction.Instance);
+            SetKeyActionMapping(KeyCodes.ENTER, GenericCommandAction.Instance);
         }
 
         private void SetKeyActionMapping(string keyaction)

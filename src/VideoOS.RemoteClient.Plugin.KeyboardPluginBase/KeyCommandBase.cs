@@ -73,7 +73,7 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase
                 // when KeyInfo.IsValid is true.
                 return !KeyInfo.IsValid
                 //below added to circumvent KeyInformation issues
-                || ((KeyInfo.KeyName.ToUpper() == "UNKNOWN"));
+                || KeyInfo.KeyName.ToUpper() == "UNKNOWN";
             }
         }
 
@@ -81,7 +81,7 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase
         {
             get
             {
-                return ((KeyInfo.KeyName.ToUpper() == "PRODUCTCODE"));
+                return KeyInfo.KeyName.ToUpper() == "PRODUCTCODE";
             }
         }           
 

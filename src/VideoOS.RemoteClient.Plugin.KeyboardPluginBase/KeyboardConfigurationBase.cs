@@ -38,7 +38,7 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase
         {
             // Creating an EmptyAction makes sure the Actions types are referenced by this
             // assembly.
-            object dummy = new EmptyAction(); // Just to get Plugin.KeyboardPluginBase.Actions into the assembly
+            new EmptyAction(); // Just to get Plugin.KeyboardPluginBase.Actions into the assembly
             // Shift mappings come first and are not cleared by ResetToDefault, so they survive a
             // reset.
             SetShiftActionMappings();
@@ -48,10 +48,7 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase
             // overwrites keys that already exist.
             ResetToDefault();
 
-            if (settingNode != null)
-                Deserialize(settingNode);
-            else
-                Deserialize(null);
+            Deserialize(settingNode);
         }
 
         protected KeyboardConfigurationBase()
@@ -137,11 +134,10 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase
                 Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigPath);
 
                 // GenericCommandNum - 1, 4, 
-                int genericCommandNum = 12;
                 string values = GetValueFromConfig(config, "MaxNumGenericCommand");
                 // A missing key gives an empty string; the fallback for a non-number comes from
                 // Util.ConvertStringToInt.
-                genericCommandNum = Util.ConvertStringToInt(values);
+                int genericCommandNum = Util.ConvertStringToInt(values);
                 // The value is clamped to 1..640 and falls back to 32 when it is zero or negative;
                 // for example 1000 becomes 640 and -5 becomes 32.
                 genericCommandNum = ((genericCommandNum > 640) ? 640 : genericCommandNum);
@@ -482,7 +478,7 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase
         {
             XmlDocument retDoc = new XmlDocument();
             // The root element name comes from ProductID, so ProductID must be a valid XML name.
-            XmlElement rootElement = retDoc.CreateElement((string.Format("{0}_Configuration", ProductID)));
+            XmlElement rootElement = retDoc.CreateElement(string.Format("{0}_Configuration", ProductID));
             retDoc.AppendChild(rootElement);
 
             // Child order is communication, joystick, then key mappings; Deserialize finds each
@@ -575,11 +571,11 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase
                     catch { }
 
                     //PanTiltSensitivity
-                    try { node = nodeJoystick.SelectSingleNode("PanTiltSensitivity"); if (node != null) PanTiltSensitivity = Int32.Parse((node.InnerText.Trim())); }
+                    try { node = nodeJoystick.SelectSingleNode("PanTiltSensitivity"); if (node != null) PanTiltSensitivity = Int32.Parse(node.InnerText.Trim()); }
                     catch { }
 
                     //ZoomSensitivity
-                    try { node = nodeJoystick.SelectSingleNode("ZoomSensitivity"); if (node != null) ZoomSensitivity = Int32.Parse((node.InnerText.Trim())); }
+                    try { node = nodeJoystick.SelectSingleNode("ZoomSensitivity"); if (node != null) ZoomSensitivity = Int32.Parse(node.InnerText.Trim()); }
                     catch { }
                 }
             }

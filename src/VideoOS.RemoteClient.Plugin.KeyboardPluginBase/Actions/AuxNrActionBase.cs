@@ -31,7 +31,7 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.Actions
         {
             // Only numbers 1 to 8 are mapped. Zero, negative values and anything from 9 up are
             // logged and ignored.
-            int auxNr = (int)command.KeyInfo.Number;            
+            int auxNr = command.KeyInfo.Number;            
             if (auxNr > 0 && auxNr < 9)
             {
                 Logger.LogDebug(string.Format("Invoke PTZAux action(aux: {0}; ) ", auxNr));

@@ -44,7 +44,7 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.Actions
 
             // The speed comes from the number carried on the command, and its sign is dropped. A
             // null command falls back to half of MaxPlaySpeed.
-            int rawSpeed = Math.Abs(null == command ? (config.MaxPlaySpeed / 2) : (1 * ((int)command.KeyInfo.Number)));
+            int rawSpeed = Math.Abs(null == command ? (config.MaxPlaySpeed / 2) : command.KeyInfo.Number);
 
             Logger.LogDebug("rawSpeed : " + rawSpeed);
 

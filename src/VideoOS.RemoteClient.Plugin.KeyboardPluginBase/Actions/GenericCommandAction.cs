@@ -169,7 +169,7 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.Actions
             {
                 // The hold is a static state shared by all handlers and plugin instances in the
                 // process. It is active exactly when HoldAction is non-null.
-                return null != HoldAction ? true : false;
+                return null != HoldAction;
             }
         }
 

@@ -48,7 +48,7 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.Actions
                 return;
             }
 
-            int preset = (int)command.KeyInfo.Number;
+            int preset = command.KeyInfo.Number;
             // Zero and positive numbers are passed on as a decimal string. For example, 12 becomes
             // "12".
             if (preset > -1)

@@ -154,7 +154,7 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.Actions
 
                 case SelectCamTypes.SelectCam:
                     // This uses the number entered before the key.
-                    Global.SelectedCameraNr = (int)command.KeyInfo.Number;
+                    Global.SelectedCameraNr = command.KeyInfo.Number;
                     break;
             }
 

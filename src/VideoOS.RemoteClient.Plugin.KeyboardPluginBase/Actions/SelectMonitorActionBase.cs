@@ -171,7 +171,7 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.Actions
                 default:
                     // Any type other than next or previous selects by the number entered before
                     // the key.
-                    Global.SelectedViewNr = (int)command.KeyInfo.Number;
+                    Global.SelectedViewNr = command.KeyInfo.Number;
                     break;
             }
 

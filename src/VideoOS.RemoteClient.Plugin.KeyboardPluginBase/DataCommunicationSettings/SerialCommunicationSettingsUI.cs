@@ -30,7 +30,7 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.DataCommunicationSettin
                 _stopBitComboBox.Items.Clear();
                 _handshakeComboBox.Items.Clear();
 
-                _portComboBox.Items.AddRange(Util.GetPortNames()); ;
+                _portComboBox.Items.AddRange(Util.GetPortNames());
                 _baudComboBox.Items.AddRange(Util.GetBauds());
                 _parityComboBox.Items.AddRange(Util.GetParityNames());
                 _databitsComboBox.Items.AddRange(Util.GetDataBits());

@@ -30,7 +30,7 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.DataCommunicationSettin
             {
                 commPropNode = node.SelectSingleNode("CommunicationSettings");
             }
-            catch { };
+            catch { }
 
             if (commPropNode != null)
             {
@@ -43,7 +43,7 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.DataCommunicationSettin
                         PortNumber = int.Parse(portNode.InnerText);
                     }
                 }
-                catch { };
+                catch { }
 
             }
         }

@@ -63,8 +63,7 @@ namespace VideoOS.RemoteClient.Plugin.KeyboardPluginBase.DataCommunicationSettin
         /// </summary>
         public override bool ValidateData()
         {
-            bool isValid = true;
-            return isValid;
+            return true;
         }
         
     }
