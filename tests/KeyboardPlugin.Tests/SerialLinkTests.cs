@@ -7,7 +7,7 @@ using Xunit;
 namespace KeyboardPlugin.Tests
 {
     /// <summary>
-    /// Each key job, from the keyboard's bytes on the serial line to the client.
+    /// Each key's work, from the keyboard's bytes on the serial line to the client.
     /// </summary>
     public class SerialLinkTests
     {
